@@ -35,10 +35,6 @@ public class bossController : MonoBehaviour
         correntScene = SceneManager.GetActiveScene().name;
         tDump = timeLeft;
         tdumpref = timeLeftpref;
-        // Health is read while bossSelector is still 0, before the switch sets it, so it always
-        // comes from healthPoints[0].
-        bossHp = healthPoints[bossSelector];
-        MaxValue = bossHp;
         switch (correntScene){
             case "0_3":
                 bossSelector = 0;
@@ -53,6 +49,9 @@ public class bossController : MonoBehaviour
                 bossSelector = 0;
                 break;
         }
+        // Health is read after the switch, so each boss level starts with its own entry.
+        bossHp = healthPoints[bossSelector];
+        MaxValue = bossHp;
     }
 
     // Update is called once per frame
@@ -93,9 +92,9 @@ public class bossController : MonoBehaviour
         }
         }
         if(correntScene == "0_9"){
-            // Once the final boss drops below zero, after 4 seconds all saved progress is erased
+            // Once the final boss reaches zero, after 4 seconds all saved progress is erased
             // and the main menu loads.
-            if(GameObject.Find("VariableController").GetComponent<VariableController>().playerDeath == false && bossHp < 0){
+            if(GameObject.Find("VariableController").GetComponent<VariableController>().playerDeath == false && bossHp <= 0){
                 tdumpref -= Time.deltaTime;
                 if(tdumpref < 0){
                     PlayerPrefs.DeleteAll();
