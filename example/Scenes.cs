@@ -282,6 +282,7 @@ public static class Scenes
         control.theEnd = Engine.Prefab(window);
         control.rotationSpeed = 30;
         control.fireRate = 2;
+        control.timeLeft = 3;
         control.xMin = control.yMin = 0.8f;
         control.xMax = control.yMax = 1.2f;
         control.heart = Limb("Heart", 70, 0.7f, boss);

@@ -49,6 +49,13 @@ public sealed class Play
         return c.r + "," + c.g + "," + c.b;
     }
 
+    /// <summary>The z angle of the line from the player to the part, as the bosses' eyes and turrets take it.</summary>
+    public static float Toward(string part)
+    {
+        var line = At(part) - At("Player");
+        return Mathf.Atan2(line.y, line.x) * Mathf.Rad2Deg;
+    }
+
     /// <summary>The z angle of a transform turned about z only, in degrees.</summary>
     public static float Angle(string name)
     {
