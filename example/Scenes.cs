@@ -77,7 +77,7 @@ public static class Scenes
 
     /// <summary>
     /// A level: the player runs right on three layers (z 0, 5, 10) under a roof; a robot guards
-    /// layer 1 at x 30, a wall closes layer 0 at x 50, the finish gate is at x 80.
+    /// z 5 at x 30, a wall closes z 0 at x 50, the finish gate is at x 80.
     /// </summary>
     static void Level(int n)
     {
@@ -231,8 +231,8 @@ public static class Scenes
         return Engine.Prefab(boss);
     }
 
-    // 0_6: a trigger at x 30 raises a boss at x 62 on layer 1; a second trigger at x 72 raises
-    // one under the player while the boss has health.
+    // 0_6: a trigger at x 30 raises a boss at x 62 on z 5; a second trigger at x 72 raises one
+    // under the player while the boss has health.
     static void SecondBoss(bossController controller)
     {
         var boss = Make("SecondBoss", tag: "Boss");
