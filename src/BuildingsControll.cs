@@ -21,7 +21,7 @@ public class BuildingsControll : MonoBehaviour
         // placed. With player speed 5 the factor is -0.5 here and -1 at z 20.
         if (transform.position.z == 15)
         {
-            gameObject.transform.Translate(Vector3.right *(-playerSpeed + 4.5f) * Time.fixedDeltaTime);
+            gameObject.transform.Translate(Vector3.right *(-playerSpeed + 4.5f) * Time.deltaTime);
             transform.localScale = new Vector3(0.8f,0.8f);
             gameObject.GetComponent<SpriteRenderer>().color = new Color32(55, 71, 79, 255);
         }
@@ -29,7 +29,7 @@ public class BuildingsControll : MonoBehaviour
         if (transform.position.z == 20)
         {
             transform.localScale = new Vector3(0.5f,0.5f);
-            gameObject.transform.Translate(Vector3.right * (-playerSpeed + 4f ) * Time.fixedDeltaTime);
+            gameObject.transform.Translate(Vector3.right * (-playerSpeed + 4f ) * Time.deltaTime);
             gameObject.GetComponent<SpriteRenderer>().color = new Color32(69, 90, 100, 255);
         }
     }

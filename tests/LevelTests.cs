@@ -192,12 +192,13 @@ public class LevelTests
     public void PPausesTimeAndThePlayerAndPAgainResumes()
     {
         var play = Level(2, false);
-        play.Do("30", "P", "1");
+        play.Do("40", "P", "1");
         Assert.Equal(0, Time.timeScale);
         Assert.Contains("Pause=\"PAUSE\"", play.status);
-        float x = At("Player").x;
+        float x = At("Player").x, building = At("Building(Clone)").x;
         play.Do("30");
         Assert.Equal(x, At("Player").x);
+        Assert.Equal(building, At("Building(Clone)").x);
         play.Do("P", "1");
         Assert.Equal(1, Time.timeScale);
         Assert.DoesNotContain("Pause=", play.status);
@@ -232,7 +233,7 @@ public class LevelTests
         Assert.Equal("69,90,100", Rgb(far.GetComponent<SpriteRenderer>().color));
         float x = near.transform.position.x;
         play.Do("10");
-        Assert.Equal(x - 0.1f, near.transform.position.x, 3);
+        Assert.Equal(x - 0.5f * 10 / 60, near.transform.position.x, 3);
         play.Do("120");
         Assert.Equal(4, Count("Building(Clone)"));
         Assert.Equal(4, Count("Cloud(Clone)"));
