@@ -18,9 +18,11 @@ public class SecondBossSpawn : MonoBehaviour
     public float smoothTime = 0.3f;
     public float yVelocity = 5f;
    void OnTriggerEnter(Collider other){
-        if(other.gameObject.tag == "Player"){
+        if(other.gameObject.tag == "Player" && bossLive == null){
             bossLive = Instantiate(bossPref);
             bossLive.transform.position = spawnPoint.position;
+            timeTOtimer = false;
+            nextPoint = false;
         }
     }
     void Start()
@@ -32,9 +34,11 @@ public class SecondBossSpawn : MonoBehaviour
     {
         if (bossLive != null){  
             // SmoothDamp moves only y; yVelocity is the damping state SmoothDamp carries from one
-            // frame to the next.
-            float newPosition = Mathf.SmoothDamp(bossLive.transform.position.y, target.position.y, ref yVelocity, smoothTime) ;
-            bossLive.transform.position = new Vector3(bossLive.transform.position.x,newPosition,bossLive.transform.position.z);
+            // frame to the next. It heads to target until it is sent on to target2.
+            if(nextPoint == false){
+                float newPosition = Mathf.SmoothDamp(bossLive.transform.position.y, target.position.y, ref yVelocity, smoothTime) ;
+                bossLive.transform.position = new Vector3(bossLive.transform.position.x,newPosition,bossLive.transform.position.z);
+            }
             // Starting the wait needs the boss to match target exactly, x and z included.
             if(bossLive.transform.position == target.transform.position){
                 timeTOtimer = true;

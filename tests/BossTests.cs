@@ -68,7 +68,7 @@ public class BossTests
         Assert.True(play.Until(() => Boss.bossHp == 1, 200));
         Assert.Equal(0.5f, Find("Boss2HpBar").GetComponent<Image>().fillAmount, 3);
         Assert.True(play.Until(() => Boss.bossHp == 0, 20));
-        Assert.True(play.Until(() => boss.position.y < -1.5f, 200));
+        Assert.True(play.Until(() => boss.position.y < At("Boss2Target2").y + 0.1f, 200));
         Assert.True(play.Until(() => Find("SecondBoss(Clone)") == null, 400));
         Assert.NotNull(Player);
     }
