@@ -65,7 +65,7 @@ public class FirstBossController : MonoBehaviour
         // The eye angle uses the vector from the player to the eye. Straight below the eye gives
         // 90°.
         player = GameObject.Find("Player");
-        pointPos = player.transform.position;
+        if (player != null) pointPos = player.transform.position;
         playerPos = eye.transform.position;
         playerPos.x = playerPos.x - pointPos.x;
         playerPos.y = playerPos.y - pointPos.y;

@@ -43,7 +43,7 @@ public class SecondBossController : MonoBehaviour
     {
         player = GameObject.Find("Player");
 
-        pointPos = player.transform.position;
+        if (player != null) pointPos = player.transform.position;
 
 
         EyePos_1 = leftEye.transform.position;

@@ -88,9 +88,9 @@ public class thirdBossController : MonoBehaviour
         {
             boxCollFalg = false;
         }
-        // Each check overwrites boxCollFalg, so the value used below is the one set by the l3Box
-        // check.
-        if(l2Box.GetComponent<ThirdBossDamaged>().triggerFlag)
+        // The later checks keep a true flag, so boxCollFalg is true while any of the three boxes
+        // holds a bullet.
+        if(l2Box.GetComponent<ThirdBossDamaged>().triggerFlag || boxCollFalg)
         {
             boxCollFalg = true;
         }
@@ -98,7 +98,7 @@ public class thirdBossController : MonoBehaviour
         {
             boxCollFalg = false;
         }
-        if(l3Box.GetComponent<ThirdBossDamaged>().triggerFlag)
+        if(l3Box.GetComponent<ThirdBossDamaged>().triggerFlag || boxCollFalg)
         {
             boxCollFalg = true;
         }
@@ -149,7 +149,7 @@ public class thirdBossController : MonoBehaviour
     {
         BossDamage();
         player = GameObject.Find("Player");
-        pointPos = player.transform.position;
+        if (player != null) pointPos = player.transform.position;
 
         EyePos_1 = t1.transform.position;
         EyePos_1.x = EyePos_1.x - pointPos.x;
@@ -210,7 +210,7 @@ public class thirdBossController : MonoBehaviour
         transform.position = new Vector3(
             transform.position.x,
             transform.position.y,
-           player.transform.position.z  );
+           pointPos.z  );
         //Bossが倒されたらスコアウインドウ表示
         if (GameObject.Find("bossController").GetComponent<bossController>().bossHp <= 0)
         {

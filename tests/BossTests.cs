@@ -114,6 +114,13 @@ public class BossTests
 
         Assert.True(play.Until(() => Count("EnemyBullet(Clone)") > 0, 200));
         Assert.Equal(Toward("Turret1"), Angle("Turret1"), 1);
+
+        // A bullet in any limb's box lets a bullet on a limb pass.
+        play.Until(() => At("Player").x > 60, 200);
+        var passing = UnityEngine.Object.Instantiate(Player.boolet, At("Limb1"), Quaternion.identity);
+        UnityEngine.Object.Instantiate(Player.boolet, At("Limb1Box"), Quaternion.identity);
+        play.Do("1");
+        Assert.True(passing != null);
     }
 
     [Fact]
