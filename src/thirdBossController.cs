@@ -6,9 +6,9 @@ public class thirdBossController : MonoBehaviour
 
     public GameObject heart;
     public GameObject l1, l2, l3, t1, t2, l1Box,l2Box,l3Box;
-    private GameObject player,endWinodw;
+    private GameObject player,endWindow;
     private float angleBetween_1, angleBetween_2, angleBetween_3;
-    private Vector3 EyePos_1, EyePos_2, pointPos;
+    private Vector3 TurretPos_1, TurretPos_2, pointPos;
     [HideInInspector]
     public float angleSaw;
     public float rotationSpeed;
@@ -26,7 +26,7 @@ public class thirdBossController : MonoBehaviour
 
     public float delayTime = 0.5f;    //遅延時間
 
-    float T;                        //かぞえるようの変数
+    float elapsedTime;                //かぞえるようの変数
 
     bool switcher;
     // Start is called before the first frame update
@@ -44,7 +44,7 @@ public class thirdBossController : MonoBehaviour
         zeroPointNumber = 13f;
     }
 
-    void NormalRotarion()
+    void NormalRotation()
     {
         // angleSaw only grows, and it is reset only after a return to endAngle. With rotationSpeed
         // 30, 5 seconds turns l1 and l3 to 150 degrees and l2 to -150 degrees.
@@ -54,7 +54,7 @@ public class thirdBossController : MonoBehaviour
         l3.transform.rotation = Quaternion.Euler(0, 0, angleSaw * rotationSpeed);
     }
 
-    void BackwordRotation()
+    void BackwardRotation()
     {
         // Each frame moves a share of the remaining gap to endAngle, so the limbs ease in and
         // never land exactly on it. That is why the check below rounds instead of testing for
@@ -151,24 +151,24 @@ public class thirdBossController : MonoBehaviour
         player = GameObject.Find("Player");
         if (player != null) pointPos = player.transform.position;
 
-        EyePos_1 = t1.transform.position;
-        EyePos_1.x = EyePos_1.x - pointPos.x;
-        EyePos_1.y = EyePos_1.y - pointPos.y;
+        TurretPos_1 = t1.transform.position;
+        TurretPos_1.x = TurretPos_1.x - pointPos.x;
+        TurretPos_1.y = TurretPos_1.y - pointPos.y;
 
-        EyePos_2 = t2.transform.position;
-        EyePos_2.x = EyePos_2.x - pointPos.x;
-        EyePos_2.y = EyePos_2.y - pointPos.y;
+        TurretPos_2 = t2.transform.position;
+        TurretPos_2.x = TurretPos_2.x - pointPos.x;
+        TurretPos_2.y = TurretPos_2.y - pointPos.y;
 
         // The angle of the vector from the player to the turret. An offset of (3, 4) gives about
         // 53.13 degrees.
-        angleBetween_1 = Mathf.Atan2(EyePos_1.y, EyePos_1.x) * Mathf.Rad2Deg;
-        angleBetween_2 = Mathf.Atan2(EyePos_2.y, EyePos_2.x) * Mathf.Rad2Deg;
+        angleBetween_1 = Mathf.Atan2(TurretPos_1.y, TurretPos_1.x) * Mathf.Rad2Deg;
+        angleBetween_2 = Mathf.Atan2(TurretPos_2.y, TurretPos_2.x) * Mathf.Rad2Deg;
 
         t1.transform.rotation = Quaternion.Euler(0, 0, angleBetween_1);
         t2.transform.rotation = Quaternion.Euler(0, 0, angleBetween_2);
         if (sortOfRotation==false)
         {
-            NormalRotarion();
+            NormalRotation();
             tDump -= Time.deltaTime;
             if (tDump < 0)
             {
@@ -178,15 +178,15 @@ public class thirdBossController : MonoBehaviour
         }
         else
         {
-            BackwordRotation();
+            BackwardRotation();
         }
-        T += Time.deltaTime;
+        elapsedTime += Time.deltaTime;
         // The heart target flips every delayTime seconds, so with 0.5 it grows for half a second
         // and then shrinks for half a second.
-        if (T >= delayTime)
+        if (elapsedTime >= delayTime)
         {
             switcher = !switcher;
-            T = 0;
+            elapsedTime = 0;
         }
 
         if (switcher)
@@ -216,11 +216,11 @@ public class thirdBossController : MonoBehaviour
         {
 
             // The null check makes the end window appear only once.
-            if (endWinodw == null)
+            if (endWindow == null)
             {
-                endWinodw = Instantiate(theEnd);
+                endWindow = Instantiate(theEnd);
                 // The window is placed 20 units above the camera and at z -1.
-                endWinodw.transform.position = new Vector3(Camera.main.transform.position.x,
+                endWindow.transform.position = new Vector3(Camera.main.transform.position.x,
                     Camera.main.transform.position.y+20,
                     -1
                     );
