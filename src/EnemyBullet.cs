@@ -11,7 +11,7 @@ public class EnemyBullet : MonoBehaviour
     private GameObject player;
     private GameObject bulletPoint;
     private float angleBetween;
-    private Vector3 playerPos;
+    private Vector3 offset;
     private Vector3 pointPos;
     /// <summary>
     /// The bullet stays still until SetDirection sets isReady.
@@ -44,10 +44,10 @@ public class EnemyBullet : MonoBehaviour
         // instead.
         player = GameObject.Find("Player");
         pointPos = player.transform.position;
-        playerPos = transform.position;
-        playerPos.x = playerPos.x - pointPos.x;
-        playerPos.y = playerPos.y - pointPos.y;
-        angleBetween = Mathf.Atan2(playerPos.y, playerPos.x) * Mathf.Rad2Deg;
+        offset = transform.position;
+        offset.x = offset.x - pointPos.x;
+        offset.y = offset.y - pointPos.y;
+        angleBetween = Mathf.Atan2(offset.y, offset.x) * Mathf.Rad2Deg;
         transform.rotation = Quaternion.Euler(0f, 0f, angleBetween);
     }
 

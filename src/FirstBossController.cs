@@ -11,7 +11,7 @@ public class FirstBossController : MonoBehaviour
     private GameObject player;
     public float bossSpeed;
     private float angleBetween;
-    private Vector3 playerPos;
+    private Vector3 offset;
     private Vector3 pointPos;
 
     public float angleSaw;
@@ -66,10 +66,10 @@ public class FirstBossController : MonoBehaviour
         // 90°.
         player = GameObject.Find("Player");
         if (player != null) pointPos = player.transform.position;
-        playerPos = eye.transform.position;
-        playerPos.x = playerPos.x - pointPos.x;
-        playerPos.y = playerPos.y - pointPos.y;
-        angleBetween = Mathf.Atan2(playerPos.y, playerPos.x) * Mathf.Rad2Deg;
+        offset = eye.transform.position;
+        offset.x = offset.x - pointPos.x;
+        offset.y = offset.y - pointPos.y;
+        angleBetween = Mathf.Atan2(offset.y, offset.x) * Mathf.Rad2Deg;
         eye.transform.rotation = Quaternion.Euler(0f, 0f, angleBetween); // Глаз смотрит на игрока
 
         // angleSaw counts seconds, so rotationSpeed is in degrees per second: 360 gives one turn
