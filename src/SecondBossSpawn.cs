@@ -52,10 +52,10 @@ public class SecondBossSpawn : MonoBehaviour
 
             }
             if(nextPoint == true){
-                float dead = Mathf.SmoothDamp(bossLive.transform.position.y, target2.position.y, ref yVelocity, smoothTime) ;
-                bossLive.transform.position = new Vector3(bossLive.transform.position.x, dead, bossLive.transform.position.z);
+                float newPosition = Mathf.SmoothDamp(bossLive.transform.position.y, target2.position.y, ref yVelocity, smoothTime) ;
+                bossLive.transform.position = new Vector3(bossLive.transform.position.x, newPosition, bossLive.transform.position.z);
                 // Once it heads to target2, the boss is destroyed 5 seconds later.
-                Destroy(bossLive.gameObject, 5);
+                Destroy(bossLive, 5);
            } 
         }
     }
