@@ -41,7 +41,7 @@ public class EnemyController : MonoBehaviour
 
         if(player != null && isCanFire)
         {
-            GameObject bullet = (GameObject)Instantiate(this.EnemyBullet);
+            GameObject bullet = Instantiate(this.EnemyBullet);
             bullet.transform.position = BulletPoint.transform.position;
             // The direction is cast to Vector2, which drops z, so the bullet travels only in the
             // x/y plane.

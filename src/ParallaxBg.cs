@@ -33,15 +33,15 @@ public class ParallaxBg : MonoBehaviour
     {
         // Two props per wave: one 40 units ahead, one 50 units ahead, lower by 1.33 and 5 units
         // deeper for depth.
-        GameObject cloud1 = Instantiate(otherObj[Random.Range(0, otherObj.Length)], new Vector3(player.transform.position.x + 40, transform.position.y, transform.position.z), Quaternion.identity);
-        GameObject cloud2 = Instantiate(otherObj[Random.Range(0, otherObj.Length)], new Vector3(player.transform.position.x + 50, transform.position.y - 1.33f, transform.position.z + 5), Quaternion.identity);
+        Instantiate(otherObj[Random.Range(0, otherObj.Length)], new Vector3(player.transform.position.x + 40, transform.position.y, transform.position.z), Quaternion.identity);
+        Instantiate(otherObj[Random.Range(0, otherObj.Length)], new Vector3(player.transform.position.x + 50, transform.position.y - 1.33f, transform.position.z + 5), Quaternion.identity);
         otherObjSpawnTimer = 2f;
     }
 
     void SpawnBuildings()
     {
-        GameObject build1 = Instantiate(buildings[Random.Range(0, buildings.Length)], new Vector3(player.transform.position.x + 40, transform.position.y, transform.position.z), Quaternion.identity);
-        GameObject build2 = Instantiate(buildings[Random.Range(0, buildings.Length)], new Vector3(player.transform.position.x + 50, transform.position.y - 1.33f, transform.position.z + 5), Quaternion.identity);
+        Instantiate(buildings[Random.Range(0, buildings.Length)], new Vector3(player.transform.position.x + 40, transform.position.y, transform.position.z), Quaternion.identity);
+        Instantiate(buildings[Random.Range(0, buildings.Length)], new Vector3(player.transform.position.x + 50, transform.position.y - 1.33f, transform.position.z + 5), Quaternion.identity);
         buildingsSpawnTimer = 2f;
     }
 }
