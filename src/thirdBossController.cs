@@ -40,7 +40,7 @@ public class thirdBossController : MonoBehaviour
         // before easing back.
         tDump = timeLeft;
         timeEnd = tDump;
-        endAngle = Quaternion.Euler(0, 0, 0);
+        endAngle = Quaternion.identity;
         zeroPointNumber = 13f;
     }
 
