@@ -9,7 +9,7 @@ public class PlayerController : MonoBehaviour
 {
     public float speed = 10;
     public float jumpHeigt = 200;
-    float rayLan = 1;
+    float rayLength = 1;
     public bool onGround;
     public float timeRemaining = 5;
     private float timeLeft = 3;
@@ -144,10 +144,10 @@ public class PlayerController : MonoBehaviour
 
         RaycastHit hit;
         Vector3 origin = transform.position + GetComponent<BoxCollider>().center;
-        Debug.DrawRay(origin, Vector3.down * rayLan, Color.red, 1f);
+        Debug.DrawRay(origin, Vector3.down * rayLength, Color.red, 1f);
         
-        // Ground is any hit below the collider centre within rayLan that is not tagged Player.
-        if (Physics.Raycast (origin, Vector3.down, out hit, rayLan)) {
+        // Ground is any hit below the collider centre within rayLength that is not tagged Player.
+        if (Physics.Raycast (origin, Vector3.down, out hit, rayLength)) {
             if(hit.transform.gameObject.tag != "Player"){
                 onGround = true;
             }
